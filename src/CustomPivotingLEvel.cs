@@ -35,6 +35,9 @@ public class CustomPivotingLEvel : MonoBehaviour
     }
     void NewPivot()
     {
-       
+        GameObject NewParentPivot = Instantiate(PivotPointPreFab, Player.transform.position, transform.parent.rotation);
+        GameObject OldParent = transform.parent.gameObject;
+        transform.parent = NewParentPivot.transform;
+        Destroy(OldParent);
     }
 }
