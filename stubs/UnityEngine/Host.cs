@@ -46,6 +46,7 @@ namespace UnityEngine
             SceneToLoad = null;
             SceneName = sceneName;
             BuildScene(sceneName);
+            StartFresh();
         }
 
         /// <summary>Runs one frame; the action (a trigger, a click) comes after Start and before Update.</summary>
@@ -54,10 +55,7 @@ namespace UnityEngine
             frame++;
             gameTime += Time.deltaTime;
             realTime += 1.0 / 60.0;
-            var fresh = Behaviours().Where(b => !b.started).ToList();
-            fresh.ForEach(b => b.started = true);
-            fresh.ForEach(b => Call(b, "Awake"));
-            fresh.ForEach(b => Call(b, "Start"));
+            StartFresh();
             action?.Invoke();
             foreach (var behaviour in Behaviours())
             {
@@ -115,6 +113,15 @@ namespace UnityEngine
                 WaitForSecondsRealtime wait => realTime + wait.seconds,
                 _ => 0.0,
             };
+        }
+
+        /// <summary>Awake, then Start, of each behaviour on an active object that has not run yet.</summary>
+        static void StartFresh()
+        {
+            var fresh = Behaviours().Where(b => !b.started).ToList();
+            fresh.ForEach(b => b.started = true);
+            fresh.ForEach(b => Call(b, "Awake"));
+            fresh.ForEach(b => Call(b, "Start"));
         }
 
         static List<MonoBehaviour> Behaviours() =>
