@@ -20,10 +20,6 @@ namespace UnityEngine
             {
                 var clone = (Component)part.MemberwiseClone();
                 clone.gameObject = copy;
-                if (clone is MonoBehaviour behaviour)
-                {
-                    behaviour.started = false;
-                }
                 copy.components.Add(clone);
             }
             copy.transform.position = position;
@@ -78,7 +74,12 @@ namespace UnityEngine
     {
         internal bool started;
 
-        public void StartCoroutine(IEnumerator routine) => Host.Step(new Host.Routine { Owner = this, Body = routine }, true);
+        public void StartCoroutine(IEnumerator routine)
+        {
+            var coroutine = new Host.Routine { Owner = this, Body = routine };
+            Host.Routines.Add(coroutine);
+            Host.Step(coroutine);
+        }
 
         public void StartCoroutine(string methodName) => StartCoroutine((IEnumerator)GetType().GetMethod(methodName, Host.AnyMember).Invoke(this, null));
 

@@ -69,7 +69,7 @@ namespace UnityEngine
                 if (Routines.Contains(routine) && frame > routine.Frame && (routine.RealTime ? realTime : gameTime) >= routine.Due
                     && Objects.Contains(routine.Owner.gameObject))
                 {
-                    Step(routine, false);
+                    Step(routine);
                 }
             }
             foreach (var gone in Destroyed)
@@ -94,12 +94,8 @@ namespace UnityEngine
         }
 
         /// <summary>Runs a coroutine up to its next yield and notes what it waits for.</summary>
-        internal static void Step(Routine routine, bool starting)
+        internal static void Step(Routine routine)
         {
-            if (starting)
-            {
-                Routines.Add(routine);
-            }
             if (!routine.Body.MoveNext())
             {
                 Routines.Remove(routine);
