@@ -9,7 +9,7 @@ public class PusherScript : MonoBehaviour
     Vector3 StartingPos;
     [Header("Only the axis u are moving matters!")]
     public Vector3 EndingPos;
-    [Header("Speed: make negative to reverse!")]
+    [Header("Speed: its sign is ignored, EndingPos sets the direction")]
     public float Speed;
     
     [Header("MoveDirection - Select only ONE")]
@@ -27,6 +27,7 @@ public class PusherScript : MonoBehaviour
     {
         // Local space, so the pusher moves with its tilting parent level.
         StartingPos = transform.localPosition;
+        Speed = Mathf.Abs(Speed);
         ZIncrement = new Vector3(0f, 0f, Speed);
         ZIncrementOpposite = new Vector3(0f, 0f, -Speed);
         XIncrement = new Vector3(Speed, 0f, 0f);

@@ -15,7 +15,7 @@ public class Tutorial : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if(Input.GetKeyUp(KeyCode.Return) || (Input.GetKeyUp(KeyCode.KeypadEnter) && go.activeSelf))
+        if((Input.GetKeyUp(KeyCode.Return) || Input.GetKeyUp(KeyCode.KeypadEnter)) && go.activeSelf)
         {
             // Unfreezing the game also re-enables tilting, which requires timeScale to be 1.
             Time.timeScale = 1;

@@ -135,6 +135,10 @@ public class JobTests
         Near(new Vector3(3f, 1f, -3f), Get("Pusher").transform.localPosition, 0.03f);
         Do("wait 60");
         Near(new Vector3(2f, 1f, -3f), Get("Pusher").transform.localPosition, 0.03f);
+        var reversed = new GameObject("Reversed").AddComponent<PusherScript>();
+        (reversed.MoveXAxis, reversed.EndingPos, reversed.Speed) = (true, new Vector3(1f, 0f, 0f), -1f);
+        Do("wait 90");
+        Near(new Vector3(0.5f, 0f, 0f), reversed.transform.localPosition, 0.1f);
     }
 
     [Fact]
@@ -191,6 +195,9 @@ public class JobTests
         Assert.Equal((false, 1f), (Get("TutorialPanel").activeSelf, Time.timeScale));
         Do("hold A 10");
         Near(new Vector3(0f, 0f, 5f), Get("Level1").transform.eulerAngles);
+        Time.timeScale = 0f;
+        Do("hold Return 1");
+        Assert.Equal(0f, Time.timeScale);
     }
 
     [Fact]

@@ -101,6 +101,11 @@ namespace UnityEngine
         public static bool GetKeyUp(KeyCode key) => !Host.Held.Contains(key) && Host.HeldBefore.Contains(key);
     }
 
+    public static class Mathf
+    {
+        public static float Abs(float f) => System.Math.Abs(f);
+    }
+
     public static class Random
     {
         static readonly System.Random source = new System.Random();
