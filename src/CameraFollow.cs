@@ -32,7 +32,7 @@ public class CameraFollow : MonoBehaviour {
 			followBall = true;
 		}
 
-		if(followBall == true && followBall)
+		if(followBall)
 		{
 			transform.LookAt(ballCenter);
 		}

@@ -29,7 +29,7 @@ public class Level3PivotHandler : MonoBehaviour
     public void resetToDefaultTilt()
     {
         // Resets the pivot parent, not this object, because tilting is applied to the parent.
-        transform.parent.rotation = Quaternion.Euler(new Vector3(0, 0, 0));
+        transform.parent.rotation = Quaternion.Euler(Vector3.zero);
 
     }
 }

@@ -88,10 +88,8 @@ public class PortalScript : MonoBehaviour
             print("played sound");
             // Disables the destination for one second before the player is moved onto it.
             otherPortal.AboutToEnter();
-            Vector3 o = otherPortal.Facing.transform.position ;
-            collisionObject.transform.position = o;
-            Quaternion j = otherPortal.Facing.transform.rotation;
-            collisionObject.transform.rotation = j;
+            collisionObject.transform.position = otherPortal.Facing.transform.position;
+            collisionObject.transform.rotation = otherPortal.Facing.transform.rotation;
             // The launch uses the destination portal's axis and thrust.
             otherPortal.LaunchPlayer();
 

@@ -117,7 +117,7 @@ public class Tilting_HardMode : MonoBehaviour
     /// </summary>
     public void resetToDefaultTilt()
     {
-        transform.rotation = Quaternion.Euler(new Vector3(0, 0, 0));
+        transform.rotation = Quaternion.Euler(Vector3.zero);
 
     }
 
