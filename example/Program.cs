@@ -70,7 +70,7 @@ public static class Program
     /// <summary>The scene, its objects, and what played since the last call.</summary>
     public static string State()
     {
-        var lines = new List<string> { $"scene {Host.SceneName}, time scale {Time.timeScale}, UI.R {UI.R}" };
+        var lines = new List<string> { $"scene {Host.SceneName}, time scale {Time.timeScale}, UI.Deaths {UI.Deaths}" };
         foreach (var o in Host.Objects)
         {
             var line = $"  {o.name}: {(o.activeSelf ? "active" : "inactive")}, at {Show(o.transform.position)}, turned {Show(o.transform.eulerAngles)}";

@@ -44,7 +44,7 @@ public class BadBall : MonoBehaviour
         // Restores normal speed before moving the object, so play resumes at NextPos.
         Time.timeScale = 1f;
         myObject.transform.position = NextPos;
-        UI.R += 1;
+        UI.Deaths += 1;
         
     }
 }

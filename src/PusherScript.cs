@@ -105,9 +105,9 @@ public class PusherScript : MonoBehaviour
     /// </summary>
     void SwitchPositions()
     {
-        Vector3 NewStartingPos;
-        NewStartingPos = StartingPos;
+        Vector3 OldStartingPos;
+        OldStartingPos = StartingPos;
         StartingPos = EndingPos;
-        EndingPos = NewStartingPos;
+        EndingPos = OldStartingPos;
     }
 }

@@ -1,7 +1,7 @@
 /// <summary>
-/// Counts the bad-ball respawns: BadBall adds one each time it puts the ball back.
+/// Counts the deaths by the bad ball: BadBall adds one each time it puts the ball back.
 /// </summary>
 public class UI
 {
-    public static int R;
+    public static int Deaths;
 }

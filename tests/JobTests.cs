@@ -210,14 +210,14 @@ public class JobTests
     [Fact]
     public void TheBadBallHidesTheBallForOneRealSecond()
     {
-        int respawns = UI.R;
+        int deaths = UI.Deaths;
         Scene("Levels", "touch BadBall");
         Assert.Equal(new[] { "ErrorSound", "BadBall" }, Host.Played.Select(p => p.Source.gameObject.name));
         Assert.IsType<ParticleSystem>(Host.Played[1].Source);
         Do("wait 30");
         Assert.Equal((false, 0f), (Get("Ball").activeSelf, Time.timeScale));
         Do("wait 40");
-        Assert.Equal((true, 1f, respawns + 1), (Get("Ball").activeSelf, Time.timeScale, UI.R));
+        Assert.Equal((true, 1f, deaths + 1), (Get("Ball").activeSelf, Time.timeScale, UI.Deaths));
         Near(new Vector3(20f, 6f, 0f), Get("Ball").transform.position);
     }
 
