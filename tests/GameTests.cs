@@ -4,8 +4,8 @@ using UnityEngine.UI;
 using Xunit;
 using static Play;
 
-/// <summary>One test for each job of jobs.md, run as the start runs it.</summary>
-public class JobTests
+/// <summary>One test for each thing the game does, run as the start runs it.</summary>
+public class GameTests
 {
     static readonly string[] Levels = { "Level1", "Level2", "Pivot3", "Pivot4" };
 
