@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The start: does the host's part for the scripts. It builds the scenes (Scenes.cs), runs frames
+/// The example: does the host's part for the scripts. It builds the scenes (Scenes.cs), runs frames
 /// on the stand-in and plays the commands typed on standard input, one a line, printing the state
 /// after each.
 /// </summary>

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Play;
 
-/// <summary>One test for each thing the game does, run as the start runs it.</summary>
+/// <summary>One test for each thing the game does, run as the example runs it.</summary>
 public class GameTests
 {
     static readonly string[] Levels = { "Level1", "Level2", "Pivot3", "Pivot4" };

@@ -5,7 +5,7 @@ using Xunit;
 // The engine's state is static: the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Drives the game as the start does: its scenes and its typed commands.</summary>
+/// <summary>Drives the game as the example does: its scenes and its typed commands.</summary>
 static class Play
 {
     public static void Scene(string sceneName, params string[] commands)

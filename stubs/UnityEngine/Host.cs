@@ -16,7 +16,7 @@ namespace UnityEngine
         public static readonly HashSet<KeyCode> Held = new HashSet<KeyCode>();
         /// <summary>Each sound and particle system played, with its pitch (0 for particles).</summary>
         public static readonly List<(Component Source, float Pitch)> Played = new List<(Component, float)>();
-        /// <summary>Builds a scene by name, as loading its scene file would; set by the start.</summary>
+        /// <summary>Builds a scene by name, as loading its scene file would; set by the example.</summary>
         public static Action<string> BuildScene;
         public static string SceneName;
         public static bool QuitRequested;
